@@ -1,0 +1,78 @@
+#pragma warning disable 1591
+
+namespace EmployeeLookup.EmpSvc {
+    using System;
+    using System.Web.Services;
+    using System.Diagnostics;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="EmployeeSrvcObj", Namespace="urn:progress:SOA03:Emp")]
+    [System.Xml.Serialization.SoapIncludeAttribute(typeof(ListDeptEmp_ttDeptEmpRow))]
+    public class EmployeeSrvcService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        /// <remarks/>
+        public EmployeeSrvcService() {
+            this.Url = "http://appserver.example:8080/wsa/wsa1";
+        }
+
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="urn:progress:SOA03:Emp:EmployeeSrvc", ResponseNamespace="urn:progress:SOA03:Emp:EmployeeSrvc")]
+        public void FindEmpByNum(int piFindEmp, out string pLastName, out string pDeptName, out string pWorkPhone) {
+            object[] results = this.Invoke("FindEmpByNum", new object[] {
+                        piFindEmp});
+            pLastName = ((string)(results[0]));
+            pDeptName = ((string)(results[1]));
+            pWorkPhone = ((string)(results[2]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginFindEmpByNum(int piFindEmp, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("FindEmpByNum", new object[] {
+                        piFindEmp}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndFindEmpByNum(System.IAsyncResult asyncResult, out string pLastName, out string pDeptName, out string pWorkPhone) {
+            object[] results = this.EndInvoke(asyncResult);
+            pLastName = ((string)(results[0]));
+            pDeptName = ((string)(results[1]));
+            pWorkPhone = ((string)(results[2]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="urn:progress:SOA03:Emp:EmployeeSrvc", ResponseNamespace="urn:progress:SOA03:Emp:EmployeeSrvc")]
+        public void ListDeptEmp(string pcDeptName, out ListDeptEmp_ttDeptEmpRow[] ttDeptEmp) {
+            object[] results = this.Invoke("ListDeptEmp", new object[] {
+                        pcDeptName});
+            ttDeptEmp = ((ListDeptEmp_ttDeptEmpRow[])(results[0]));
+        }
+        
+        /// <remarks/>
+        public System.IAsyncResult BeginListDeptEmp(string pcDeptName, System.AsyncCallback callback, object asyncState) {
+            return this.BeginInvoke("ListDeptEmp", new object[] {
+                        pcDeptName}, callback, asyncState);
+        }
+        
+        /// <remarks/>
+        public void EndListDeptEmp(System.IAsyncResult asyncResult, out ListDeptEmp_ttDeptEmpRow[] ttDeptEmp) {
+            object[] results = this.EndInvoke(asyncResult);
+            ttDeptEmp = ((ListDeptEmp_ttDeptEmpRow[])(results[0]));
+        }
+    }
+
+    [System.Xml.Serialization.SoapTypeAttribute("ListDeptEmp_ttDeptEmpRow", "urn:progress:SOA03:Emp:EmployeeSrvc")]
+    public class ListDeptEmp_ttDeptEmpRow {
+        
+        public int EmpNum;
+        
+        public string firstname;
+        
+        public string lastname;
+    }
+}
+
+#pragma warning restore 1591
