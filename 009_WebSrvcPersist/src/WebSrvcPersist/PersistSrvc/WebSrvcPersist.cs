@@ -356,6 +356,8 @@ namespace WebSrvcPersist
 
             // set data set schema
             dsSchema.ReadXmlSchema(strFile);
+            // ReadXmlSchema names the DataSet after the schema; keep the name asked for
+            dsSchema.DataSetName = newDataSetName;
 
             //retunn the filled dataset
             return dsSchema;
