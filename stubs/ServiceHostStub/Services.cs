@@ -63,7 +63,7 @@ namespace ServiceHostStub
         public string Answer(XmlDocument request, out bool fault)
         {
             var op = request.GetElementsByTagName("Body", SoapNs)[0]?.ChildNodes.OfType<XmlElement>().FirstOrDefault();
-            lock (this) {
+            lock (sessions) {
                 try {
                     if (op == null || !operations.TryGetValue(op.NamespaceURI + " " + op.LocalName, out var operation))
                         throw new InvalidOperationException("Unknown operation: " + op?.LocalName + " in " + op?.NamespaceURI);

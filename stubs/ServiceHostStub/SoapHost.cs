@@ -56,9 +56,19 @@ namespace ServiceHostStub
 
         void Serve(TcpClient client)
         {
+            try {
+                Answer(client);
+            } catch (Exception e) {
+                Console.Error.WriteLine("Request failed: " + e.Message);
+            }
+        }
+
+        void Answer(TcpClient client)
+        {
             using (client)
             using (var stream = client.GetStream()) {
                 var lines = ReadHead(stream);
+                if (lines.Count == 0) return;
                 var request = lines[0].Split(' ');
                 var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var line in lines) {
