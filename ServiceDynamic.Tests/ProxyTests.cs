@@ -49,7 +49,12 @@ namespace ServiceDynamic.Tests
 
         static DataRow Employee(DataSet data, int number) => data.Tables["Employee"].Select("EmpNum = " + number)[0];
 
-        static string DeptName(DataSet data, DataRow employee) => (string)data.Tables["Department"].Select("DeptCode = '" + employee["DeptCode"] + "'")[0]["DeptName"];
+        /// <summary>What FindEmpByNum should give for that number: last name, department name, work phone.</summary>
+        static object[] FoundEmployee(DataSet data, int number)
+        {
+            var employee = Employee(data, number);
+            return new[] { employee["LastName"], data.Tables["Department"].Select("DeptCode = '" + employee["DeptCode"] + "'")[0]["DeptName"], employee["WorkPhone"] };
+        }
 
         static string[] DepartmentEmpNums(DataSet data, string name) =>
             data.Tables["Employee"].Select("DeptCode = '" + data.Tables["Department"].Select("DeptName = '" + name + "'")[0]["DeptCode"] + "'", "EmpNum")
@@ -76,8 +81,7 @@ namespace ServiceDynamic.Tests
             var data = SoapHost.LoadData();
             string lastName, deptName, workPhone;
             proxy.FindEmpByNum(4, out lastName, out deptName, out workPhone);
-            var employee = Employee(data, 4);
-            Assert.Equal(new[] { employee["LastName"], DeptName(data, employee), employee["WorkPhone"] }, new[] { lastName, deptName, workPhone });
+            Assert.Equal(FoundEmployee(data, 4), new[] { lastName, deptName, workPhone });
 
             var staff = ((Array)Call(proxy, "ListDeptEmp", "Engineering", null)[1]).Cast<dynamic>().ToList();
             Assert.Equal(DepartmentEmpNums(data, "Engineering"), staff.Select(e => e.EmpNum.ToString()));
@@ -97,8 +101,7 @@ namespace ServiceDynamic.Tests
             Assert.Equal(DepartmentEmpNums(data, "Sales"), Values(table, "NewDataSet/Employee/EmpNum"));
 
             proxy.FindEmpByNum(8, out var lastName, out var deptName, out var workPhone);
-            var employee = Employee(data, 8);
-            Assert.Equal(new[] { employee["LastName"], DeptName(data, employee), employee["WorkPhone"] }, new[] { lastName, deptName, workPhone });
+            Assert.Equal(FoundEmployee(data, 8), new[] { lastName, deptName, workPhone });
         }
 
         /// <summary>Opens a session and a persistent data object, fills its master set and returns a subset of it.</summary>

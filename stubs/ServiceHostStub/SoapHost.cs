@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -71,9 +72,9 @@ namespace ServiceHostStub
                 if (lines.Count == 0) return;
                 var request = lines[0].Split(' ');
                 var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                foreach (var line in lines) {
+                foreach (var line in lines.Skip(1)) {
                     int colon = line.IndexOf(':');
-                    if (colon > 0 && line != lines[0]) headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+                    if (colon > 0) headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
                 }
                 // A request sent through a proxy names the whole URL; any host reaches this stand-in.
                 var target = request[1].StartsWith("http", StringComparison.OrdinalIgnoreCase) ? new Uri(request[1]).AbsolutePath : request[1];
