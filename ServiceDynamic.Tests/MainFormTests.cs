@@ -54,6 +54,8 @@ namespace ServiceDynamic.Tests
             var data = SoapHost.LoadData();
             CallService(form, "Order / OrderLine", "3", "6");
             AssertShows(form, "Orders", "OrdersLines", "Order Lines", data.Tables["Order"].Select("Ordernum >= 3 AND Ordernum <= 6", "Ordernum"), "Ordernum", data.Tables["OrderLine"]);
+            Assert.Equal(new[] { "Ordernum", "Linenum" }, form.dsDynamic.Tables["OrdersLines"].PrimaryKey.Select(column => column.ColumnName));
+            CallService(form, "Customer / Order", "five", "12", "Error detected");
             CallService(form, "Customer / Order", "5", "12");
             AssertShows(form, "Customers", "Orders", "Orders", data.Tables["Customer"].Select("CustNum >= 5 AND CustNum <= 12", "CustNum"), "CustNum", data.Tables["Order"]);
             form.Dispose();

@@ -316,8 +316,17 @@ namespace ServiceDynamic
 		} //end buttonDone_Click
 		
 		private void buttonCallSrvc_Click(object sender, System.EventArgs e) {
-            iLowRange = Int32.Parse(textBoxLowRange.Text);
-            iHighRange = Int32.Parse(textBoxHighRange.Text);
+            try {
+                iLowRange = Int32.Parse(textBoxLowRange.Text);
+                iHighRange = Int32.Parse(textBoxHighRange.Text);
+            }
+            catch (Exception except) {
+                dspMsg = "The following exception occured: " + '\n' + '\r' + except.Message;
+                dspCaption = "Error detected";
+                dspButton = MessageBoxButtons.OK;
+                resultDlog = MessageBox.Show(this, dspMsg, dspCaption, dspButton, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
+                return;
+            }
   		//check and delete if this is a repeated call dataset	
             try {
                 dsDynamic.Dispose();
@@ -434,8 +443,9 @@ namespace ServiceDynamic
                 
 				dsDynamic.Tables[pcParTT].PrimaryKey = keyColumn;
                 // Set primary keys on temp-tables
-                keyColumn = new DataColumn[1];
-				keyColumn[0] = dsDynamic.Tables[pcPtLabel].Columns[pcChild];
+                string[] childKeys = pcChild.Split(',');
+                keyColumn = new DataColumn[childKeys.Length];
+				for (int i = 0; i < childKeys.Length; i++) keyColumn[i] = dsDynamic.Tables[pcPtLabel].Columns[childKeys[i]];
 				dsDynamic.Tables[pcPtLabel].PrimaryKey = keyColumn;
 				// Create relations
 				DataRelation drel1 = new DataRelation(pcPt,
@@ -539,6 +549,7 @@ namespace ServiceDynamic
 			
 			errorMessage = null;
 			reqId = null;
+			if (node == null) return errorMessage;
 			foreach(XmlNode nodeDetail in
 			node.ChildNodes) {
 				// If the child node is a FaultDetail, get it's child nodes for
