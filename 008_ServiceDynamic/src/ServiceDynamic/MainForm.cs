@@ -482,12 +482,10 @@ namespace ServiceDynamic
             XmlNode xmlRes;
             XmlNode schemaNode = null;
             XmlNode attribNode = null;
-            XmlNodeType xmlType;
 
             for (int i = 0; i < dynttOut.ChildNodes.Count; i++) {
                 xmlRes = dynttOut.ChildNodes[i];
-                xmlType = xmlRes.NodeType;
-                if (xmlType == XmlNodeType.Element) {
+                if (xmlRes.NodeType == XmlNodeType.Element) {
                     if (schemaNode == null) schemaNode = xmlRes;
                     else if (attribNode == null) attribNode = xmlRes;
                     else { dspMsg = "too many elements, something is wrong"; dspCaption = "Error"; dspButton = MessageBoxButtons.OK;
@@ -555,9 +553,9 @@ namespace ServiceDynamic
 				// If the child node is a FaultDetail, get it's child nodes for
 				//requestID and errorMessage
 				if (nodeDetail.NodeType == XmlNodeType.Element && nodeDetail.LocalName == "FaultDetail") {
-					hRequestElement = (XmlElement) nodeDetail["requestID"];
+					hRequestElement = nodeDetail["requestID"];
 					if (hRequestElement != null) reqId = hRequestElement.FirstChild.Value;
-					hMessageElement = (XmlElement) nodeDetail["errorMessage"];
+					hMessageElement = nodeDetail["errorMessage"];
 					if (hMessageElement != null) errorMessage = hMessageElement.FirstChild.Value;
 					break;
 				}
