@@ -378,9 +378,9 @@ namespace ServiceDynamic
 		//*********** end C#  ************************************************************************
         public void getRecords() {
             XmlElement hXmlTableOne, hXmlTableTwo;
-            String pcParent, pcChild, pcSources, pcKeys, pcKeys1;
+            String pcParent, pcChild, pcSources, pcKeys, pcRelations;
             String pcRelOne, pcRelTwo;
-            String pcParTT, pcPt, pcPtLabel;
+            String pcParTT, pcRelName, pcChildTT;
 
 
             //setup the selection and necessary informtion depending on what dataset we want
@@ -391,11 +391,11 @@ namespace ServiceDynamic
                 pcChild = "OrderNum";
                 pcSources = "Customer,Order";
                 pcKeys = "CustNum,OrderNum";
-                pcKeys1 = "CustNum,CustNum";
+                pcRelations = "CustNum,CustNum";
                 dataGridDyn.CaptionText = "Customer / Order";
                 pcParTT = "Customers";
-                pcPtLabel = "Orders";
-                pcPt = "Orders";
+                pcChildTT = "Orders";
+                pcRelName = "Orders";
             } else if (comboBoxSelTables.Text == "Order / OrderLine") {
                 // Dataset: Order / OrderLines
                 // This dataset is based on 2 temp-tables (order and orderline).
@@ -403,11 +403,11 @@ namespace ServiceDynamic
                 pcChild = "OrderNum,LineNum";
                 pcSources = "Order,OrderLine";
                 pcKeys = "OrderNum,LineNum";
-                pcKeys1 = "OrderNum,OrderNum";
+                pcRelations = "OrderNum,OrderNum";
                 dataGridDyn.CaptionText = "Order / OrderLine";
                 pcParTT = "Orders";
-                pcPtLabel = "OrdersLines";
-                pcPt = "Order Lines";
+                pcChildTT = "OrdersLines";
+                pcRelName = "Order Lines";
             }
             else return;  //no selection
 
@@ -424,7 +424,7 @@ namespace ServiceDynamic
 				dynService.DynRelatedTables(
 					pcSources,
 					pcKeys,
-					pcKeys1,
+					pcRelations,
 					iLowRange,
 					iHighRange,
 					out hXmlTableOne,
@@ -436,7 +436,7 @@ namespace ServiceDynamic
 				statusBarPanelStatus.Icon = Utility.stopngo.Stop();
 				textBoxLowRange.Text = iLowRange.ToString();
                 processTempTable(0, pcParTT, hXmlTableOne);
-                processTempTable(1, pcPtLabel, hXmlTableTwo);
+                processTempTable(1, pcChildTT, hXmlTableTwo);
 
                 DataColumn[] keyColumn = new DataColumn[1];
                 keyColumn[0] = dsDynamic.Tables[pcParTT].Columns[pcParent];
@@ -445,12 +445,12 @@ namespace ServiceDynamic
                 // Set primary keys on temp-tables
                 string[] childKeys = pcChild.Split(',');
                 keyColumn = new DataColumn[childKeys.Length];
-				for (int i = 0; i < childKeys.Length; i++) keyColumn[i] = dsDynamic.Tables[pcPtLabel].Columns[childKeys[i]];
-				dsDynamic.Tables[pcPtLabel].PrimaryKey = keyColumn;
+				for (int i = 0; i < childKeys.Length; i++) keyColumn[i] = dsDynamic.Tables[pcChildTT].Columns[childKeys[i]];
+				dsDynamic.Tables[pcChildTT].PrimaryKey = keyColumn;
 				// Create relations
-				DataRelation drel1 = new DataRelation(pcPt,
+				DataRelation drel1 = new DataRelation(pcRelName,
 														 dsDynamic.Tables[pcParTT].Columns[pcRelOne],
-														 dsDynamic.Tables[pcPtLabel].Columns[pcRelTwo]);
+														 dsDynamic.Tables[pcChildTT].Columns[pcRelTwo]);
 				dsDynamic.Relations.Add(drel1);
 
 				dataGridDyn.SetDataBinding(dsDynamic,pcParTT);
