@@ -1,4 +1,4 @@
-// The example of the client libraries: runs every library job against the service at the URL given.
+// The example of the client libraries: calls each of them against the service at the URL given.
 extern alias Persist007;
 extern alias Persist009;
 using System;
@@ -18,7 +18,7 @@ namespace Example
             XmlElement one, two;
             string relOne, relTwo, lastName, deptName, workPhone;
 
-            // L1: dynamic related tables through 001, 003 and 004
+            // Dynamic related tables through 001, 003 and 004
             new ServiceDynamic.DynTableSrvc.DynSrvcService { Url = url }
                 .DynRelatedTables("Customer,Order", "CustNum,OrderNum", "CustNum,CustNum", 1, 3, out one, out two, out relOne, out relTwo);
             PrintTables("001 DynRelatedTables Customer/Order 1-3", one, two, relOne, relTwo);
@@ -29,7 +29,7 @@ namespace Example
                 .DynRelatedTables("Customer,Order", "CustNum,OrderNum", "CustNum,CustNum", 8, 12, out one, out two, out relOne, out relTwo);
             PrintTables("004 DynRelatedTables Customer/Order 8-12", one, two, relOne, relTwo);
 
-            // L2: employee lookup through 002 and 005
+            // Employee lookup through 002 and 005
             var empSrvc = new EmployeeLookup.EmpSrvc.EmployeeSrvcService { Url = url };
             empSrvc.FindEmpByNum(2, out lastName, out deptName, out workPhone);
             Console.WriteLine("002 FindEmpByNum 2: " + lastName + ", " + deptName + ", " + workPhone);
@@ -41,14 +41,14 @@ namespace Example
             empSvc.ListDeptEmp("Accounting", out var accountants);
             Console.WriteLine("005 ListDeptEmp Accounting: " + string.Join("; ", accountants.Select(e => e.EmpNum + " " + e.firstname + " " + e.lastname)));
 
-            // L3: dynamic employee lookup through 006
+            // Dynamic employee lookup through 006
             var empDyn = new EmployeeLookup.EmpDynSrvc.EmpDynSrvcService { Url = url };
             empDyn.DynDeptEmp("Engineering", out var engineers);
             Console.WriteLine("006 DynDeptEmp Engineering: " + string.Join("; ", engineers.SelectNodes("*/Employee").Cast<XmlNode>().Select(e => e["EmpNum"].InnerText + " " + e["LastName"].InnerText)));
             empDyn.FindEmpByNum(7, out lastName, out deptName, out workPhone);
             Console.WriteLine("006 FindEmpByNum 7: " + lastName + ", " + deptName + ", " + workPhone);
 
-            // L4: the order session through 007
+            // The order session through 007
             var session007 = new Persist007::WebSrvcPersist.PersistSrvc.PersistSrvcObj { Url = url };
             session007.Connect_PersistSrvc("example", "", "");
             session007.CreatePO_PersistentData();
@@ -59,7 +59,7 @@ namespace Example
             data007.Release_PersistentData();
             session007.Release_PersistSrvc();
 
-            // L4: the order session through 009, its rows as report data sources
+            // The order session through 009, its rows as report data sources
             var session = new PersistSrvcObj { Url = url };
             session.Connect_PersistSrvc("example", "", "");
             session.CreatePO_PersistentData();
@@ -73,11 +73,11 @@ namespace Example
             data.Release_PersistentData();
             session.Release_PersistSrvc();
 
-            // L5: the report tables' empty DataSet from the XML folder three levels above the start-up path
+            // The report tables' empty DataSet from the XML folder three levels above the start-up path
             var reportSchema = new LoadXML(Application.StartupPath, "Reports.xsd", "ReportData").LoadTableSchema();
             Console.WriteLine("LoadXML: " + reportSchema.DataSetName + " with " + string.Join(", ", reportSchema.Tables.Cast<System.Data.DataTable>().Select(t => t.TableName + " (" + t.Columns.Count + " columns)")));
 
-            // L6: the stop and go icons
+            // The stop and go icons
             Console.WriteLine("stopngo: Stop " + Persist009::Utility.stopngo.Stop().Size + ", Go " + Persist009::Utility.stopngo.Go().Size);
         }
 
