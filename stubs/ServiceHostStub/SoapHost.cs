@@ -16,7 +16,6 @@ namespace ServiceHostStub
     public class SoapHost
     {
         public const string Path = "/wsa/wsa1";
-        const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
 
         readonly TcpListener listener;
         readonly Services services;
